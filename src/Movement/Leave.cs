@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class Leave : MonoBehaviour
+{
+    public void LeaveNow()
+    {
+        Application.Quit();
+    }
+}
