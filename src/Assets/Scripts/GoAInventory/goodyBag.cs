@@ -39,7 +39,7 @@ public class goodyBag : MonoBehaviour
         if (Input.GetKeyDown(KeyCode.E))
         {
             //adds to the collected counts
-            if (currentItem != null && currentItem.tag != "Grandma" && currentItem.tag != "Brainlet")
+            if (currentItem != null && currentItem.tag != "Grandma" && currentItem.tag != "Brainlet" && currentItem.tag != "NoLegs")
             {
                 if (currentItem.tag == "Head") { head++; }
                 if (currentItem.tag == "Heart") { heart++; }

@@ -18,13 +18,14 @@ public class Blink : MonoBehaviour
 
         if (!waiting)
         {
-            Wait();
+            waiting = true;
+            StartCoroutine(Wait());
         }
     }
 
     IEnumerator Wait()
     {
-        Instantiate(alert, transform.position, Quaternion.identity);
+        alert = Instantiate(alert, transform.position, Quaternion.identity);
         yield return new WaitForSeconds(1.0f);
         GetComponent<BoxCollider2D>().enabled = false;
         Destroy(alert);
