@@ -124,9 +124,10 @@ public static class Game
         var alerts = new GameObject[3];
         for (int i = 0; i < 3; i++)
         {
-            var patient = Make(patients[i], 3 + 7 * i, 1, 1, 2, patients[i]);
-            alerts[i] = Make("Alert", 3 + 7 * i, 2.5f, parent: patient);
-            completes[i] = Make("Complete", 3 + 7 * i, 2.5f, parent: patient, active: false);
+            var x = 3 + 7 * i;
+            var patient = Make(patients[i], x, 1, 1, 2, patients[i]);
+            alerts[i] = Make("Alert", x, 2.5f, parent: patient);
+            completes[i] = Make("Complete", x, 2.5f, parent: patient, active: false);
         }
         (manager.alert, manager.alert2, manager.alert3) = (alerts[0], alerts[1], alerts[2]);
         (manager.complete, manager.complete2, manager.complete3) = (completes[0], completes[1], completes[2]);

@@ -122,7 +122,9 @@ public static class Engine
         return true;
     }
 
-    internal static List<T> Live<T>() => objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<T>().ToList();
+    // The enabled behaviours of this kind on active objects.
+    internal static List<T> Live<T>() where T : Behaviour =>
+        objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<T>().Where(b => b.enabled).ToList();
 
     public static void Clear()
     {
@@ -154,7 +156,7 @@ public static class Engine
 
     public static void Frame()
     {
-        var scripts = Live<MonoBehaviour>().Where(b => b.enabled).ToList();
+        var scripts = Live<MonoBehaviour>();
         foreach (var b in scripts.Where(b => !b.started))
         {
             b.started = true;
@@ -162,7 +164,7 @@ public static class Engine
         }
         foreach (var b in scripts) Call(b, "FixedUpdate");
 
-        var boxes = Live<BoxCollider2D>().Where(c => c.enabled).ToList();
+        var boxes = Live<BoxCollider2D>();
         var now = new HashSet<(BoxCollider2D, BoxCollider2D)>();
         foreach (var a in boxes)
             foreach (var b in boxes)
@@ -301,7 +303,7 @@ public static class Physics2D
             Vector3 p = c.transform.position;
             Slab(origin.x, direction.x * distance, p.x, c.size.x, ref t0, ref t1);
             Slab(origin.y, direction.y * distance, p.y, c.size.y, ref t0, ref t1);
-            if (c.enabled && (layerMask >> c.gameObject.layer & 1) != 0 && t0 <= t1 && t0 < first)
+            if ((layerMask >> c.gameObject.layer & 1) != 0 && t0 <= t1 && t0 < first)
             {
                 first = t0;
                 hit.collider = c;
