@@ -51,8 +51,9 @@ public class Level1Tests
     public void TheSawKillsTheCadaverAndFreesItsHeart()
     {
         var movement = Game.player.GetComponent<Movement>();
-        Game.Step("click");
+        Game.Step("click 5");
         Assert.True(movement.Armanim.bools["IsAttacking"]);
+        Assert.Equal("Attacking", movement.Armanim.triggers.Single());
         Assert.Same(movement.soundFX[0], Game.player.GetComponent<AudioSource>().played.Single());
         var cadaver = Game.Find<LimbFallOff>();
         Go(5);

@@ -280,6 +280,7 @@ public static class Input
     public static float GetAxis(string axisName) => axisName == "Horizontal" ? horizontal : 0;
     public static bool GetKeyDown(KeyCode key) => down.Contains(key);
     public static bool GetMouseButton(int button) => held.Contains(KeyCode.Mouse0 + button);
+    public static bool GetMouseButtonDown(int button) => down.Contains(KeyCode.Mouse0 + button);
 }
 
 public struct LayerMask

@@ -63,8 +63,10 @@ public class Movement : MonoBehaviour
     {
         if(Input.GetMouseButton(0)){
             Armanim.SetBool("IsAttacking", true);
-            Armanim.SetTrigger("Attacking");
-            playerAudio.PlayOneShot(soundFX[0]);
+            if(Input.GetMouseButtonDown(0)){
+                Armanim.SetTrigger("Attacking");
+                playerAudio.PlayOneShot(soundFX[0]);
+            }
         } else {
             Armanim.SetBool("IsAttacking", false);
         }
