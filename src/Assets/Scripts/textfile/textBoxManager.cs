@@ -15,13 +15,13 @@ public class textBoxManager : MonoBehaviour
 
     private string currentTag;
 
-    private bool text1;
-    private bool text11;
-    private bool text2;
-    private bool text3;
-    private bool text4;
+    private bool meetGrandma;
+    private bool bringHeart;
+    private bool cutCadaver;
+    private bool meetBrainlet;
+    private bool findBrain;
 
-    private bool text44;
+    private bool bringBrain;
 
 
 
@@ -29,11 +29,11 @@ public class textBoxManager : MonoBehaviour
     void Start()
     {
 
-        text1 = true;
-        text2 = false;
-        text3 = false;
-        text4 = false;
-        text44 = false;
+        meetGrandma = true;
+        cutCadaver = false;
+        meetBrainlet = false;
+        findBrain = false;
+        bringBrain = false;
 
 
         if (textfile != null)
@@ -53,40 +53,40 @@ public class textBoxManager : MonoBehaviour
     {
         currentTag = goodyBag.currentItem != null ? goodyBag.currentItem.tag : null;
 
-        if (currentTag == "Grandma" && text1)
+        if (currentTag == "Grandma" && meetGrandma)
         {
             currentLine += 1;
-            text1 = false;
-            text2 = true;
+            meetGrandma = false;
+            cutCadaver = true;
         }
-        if (!LimbFallOff.alive && text2)
+        if (!LimbFallOff.alive && cutCadaver)
         {
             currentLine += 1;
-            text2 = false;
-            text11 = true;
+            cutCadaver = false;
+            bringHeart = true;
         }
-        if (currentTag == "Grandma" && text11)
+        if (currentTag == "Grandma" && bringHeart)
         {
             currentLine += 1;
-            text11 = false;
-            text3 = true;
+            bringHeart = false;
+            meetBrainlet = true;
         }
-        if (currentTag == "Brainlet" && text3)
+        if (currentTag == "Brainlet" && meetBrainlet)
         {
             currentLine += 1;
-            text3 = false;
-            text4 = true;
+            meetBrainlet = false;
+            findBrain = true;
         }
-        if (currentTag == "Brain" && text4)
+        if (currentTag == "Brain" && findBrain)
         {
             currentLine += 1;
-            text4 = false;
-            text44 = true;
+            findBrain = false;
+            bringBrain = true;
         }
-        if (currentTag == "Brainlet" && text44)
+        if (currentTag == "Brainlet" && bringBrain)
         {
             currentLine += 1;
-            text44 = false;
+            bringBrain = false;
         }
 
         if (currentLine < textLine.Length)
